@@ -13,6 +13,10 @@ namespace zalvevio.OutlookZipper
 
         private Microsoft.Office.Tools.Ribbon.RibbonGroup groupZipperAttachments;
         private Microsoft.Office.Tools.Ribbon.RibbonGroup groupZipperSettings;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonZipAttachments;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonManagePasswords;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSettings;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonLicensing;
 
         /// <summary>
         /// Standardkonstruktor

@@ -44,6 +44,31 @@ namespace zalvevio.OutlookZipper
     #region Event-Handler
 
     /// <summary>
+    /// Follow the attachments of the mail being composed and set the initial button state.
+    /// </summary>
+    private void ComposeMailRibbon_Load(object sender, RibbonUIEventArgs e)
+    {
+      if ((this.Context as MSOutlook.Inspector)?.CurrentItem is MSOutlook.MailItem mi)
+      {
+        mi.AttachmentAdd += this.MailItem_AttachmentChanged;
+        mi.AttachmentRemove += this.MailItem_AttachmentChanged;
+      }
+      this.ValidateLicense();
+    }
+
+    /// <summary>
+    /// Stop following the attachments when the compose window closes.
+    /// </summary>
+    private void ComposeMailRibbon_Close(object sender, EventArgs e)
+    {
+      if ((this.Context as MSOutlook.Inspector)?.CurrentItem is MSOutlook.MailItem mi)
+      {
+        mi.AttachmentAdd -= this.MailItem_AttachmentChanged;
+        mi.AttachmentRemove -= this.MailItem_AttachmentChanged;
+      }
+    }
+
+    /// <summary>
     /// Handle the 'Create Zip' button click event.
     /// </summary>
     /// <param name="sender">Sender of the event.</param>

@@ -45,8 +45,8 @@ namespace zalvevio.OutlookZipper.Forms
                 var dlgProgress = (ProgressDialog<object>)dlgObject;
                 Cursor.Current = Cursors.WaitCursor;
 
-                var passwords = OutlookContact.LoadAllPasswords(_application, loadPasswords: true,
-                    observerAction: p =>
+                var passwords = OutlookContact.LoadAllPasswords(_application, allUsers: true,
+                    progressHandler: p =>
                     {
                         // The range is set before the value so Current fits the Total of the same
                         // report.
@@ -107,7 +107,7 @@ namespace zalvevio.OutlookZipper.Forms
             foreach (ListViewItem item in listPasswords.SelectedItems)
             {
                 // A null password drops the stored one before the row is removed.
-                OutlookContact.SetContactZipPassword((Outlook.ContactItem)item.Tag, password:  null);
+                OutlookContact.SetContactZipPassword((Outlook.ContactItem)item.Tag, zipPassword:  null);
                 listPasswords.Items.Remove(item);
             }
         }

@@ -125,6 +125,9 @@ namespace zalvevio.OutlookZipper.Properties
       }
     }
 
+    /// <summary>
+    /// Looks up the localized message of the progress dialog shown while passwords are loaded.
+    /// </summary>
     internal static string ProgressMessageLoadingPasswords
     {
       get
@@ -149,6 +152,9 @@ namespace zalvevio.OutlookZipper.Properties
       }
     }
 
+    /// <summary>
+    /// Looks up the localized title of the progress dialog shown while passwords are loaded.
+    /// </summary>
     internal static string ProgressTitleLoadingPasswords
     {
       get
