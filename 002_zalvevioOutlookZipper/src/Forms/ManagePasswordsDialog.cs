@@ -135,7 +135,9 @@ namespace zalvevio.OutlookZipper.Forms
 
         private void listPasswords_DoubleClick(object sender, EventArgs e)
         {
-            buttonChangePassword_Click(sender, e);
+            // A double click changes only a row that the change button may change.
+            if (buttonChangePassword.Enabled)
+                buttonChangePassword_Click(sender, e);
         }
     }
 }
