@@ -1,6 +1,7 @@
 // Stand-in for Outlook's object model (Microsoft.Office.Interop.Outlook), which only Outlook on
 // Windows provides. The mailbox is a JSON file: the current user, the contacts, the Exchange
-// directory and the draft's recipients. Objects are views on that file's nodes, and
+// directory and the draft's recipients (a contact with "MessageClass": "IPM.DistList" is a
+// contact group). Objects are views on that file's nodes, and
 // ContactItem.Save writes it back. Only the members that the add-in and the stand-in host call
 // are here; where Outlook hands out dynamic, so does this.
 using System;
@@ -65,7 +66,8 @@ namespace Microsoft.Office.Interop.Outlook
         internal NameSpace(Application application, JsonNode mailbox)
         {
             this.mailbox = mailbox;
-            contacts = new MAPIFolder(new Items(mailbox["Contacts"].AsArray().Select(c => new ContactItem(application, c.AsObject())).ToList()));
+            contacts = new MAPIFolder(new Items(mailbox["Contacts"].AsArray()
+                .Select(c => (string)c["MessageClass"] == "IPM.DistList" ? new DistListItem() : (object)new ContactItem(application, c.AsObject())).ToList()));
             CurrentUser = new Recipient(new AddressEntry(this, mailbox["CurrentUser"]));
         }
 
@@ -88,7 +90,7 @@ namespace Microsoft.Office.Interop.Outlook
         internal JsonNode DirectoryEntry(string key, string value) =>
             mailbox["Directory"]?.AsArray().FirstOrDefault(e => string.Equals((string)e[key], value, StringComparison.OrdinalIgnoreCase));
 
-        internal IEnumerable<ContactItem> Contacts => contacts.Items.Cast<ContactItem>();
+        internal IEnumerable<ContactItem> Contacts => contacts.Items.OfType<ContactItem>();
     }
 
     public class Explorer
@@ -120,9 +122,9 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class Items : IEnumerable
     {
-        private readonly List<ContactItem> items;
+        private readonly List<object> items;
 
-        internal Items(List<ContactItem> items) => this.items = items;
+        internal Items(List<object> items) => this.items = items;
 
         public int Count => items.Count;
 
@@ -313,6 +315,13 @@ namespace Microsoft.Office.Interop.Outlook
         public void Save() => Application.SaveMailbox();
 
         private JsonObject Node(string name) => (contact[name] ?? (contact[name] = new JsonObject())).AsObject();
+    }
+
+    /// <summary>
+    /// A contact group in the contacts folder; the add-in reads nothing of it.
+    /// </summary>
+    public class DistListItem
+    {
     }
 
     /// <summary>
