@@ -94,6 +94,8 @@ namespace zalvevio.OutlookZipper.Tests
             "{\"EntryID\":\"" + id + "\",\"Email1AddressType\":\"SMTP\",\"Email1Address\":\"" + address + "\"" +
             (zipperPassword == null ? "" : ",\"UserProperties\":{\"ZipperPassword:" + CurrentUser + "\":" + JsonValue.Create(zipperPassword).ToJsonString() + "}") + "}";
 
+        public const string ContactGroup = "{\"EntryID\":\"G1\",\"MessageClass\":\"IPM.DistList\"}";
+
         public static string Recipient(string address) => "{\"Name\":\"" + address + "\",\"Type\":\"SMTP\",\"Address\":\"" + address + "\"}";
 
         public Outlook.ContactItem ContactOf(string address) =>

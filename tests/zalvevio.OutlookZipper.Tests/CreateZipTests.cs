@@ -54,9 +54,12 @@ namespace zalvevio.OutlookZipper.Tests
         }
 
         [Fact]
-        public void NoPasswordGivesAnOpenZipAndStoresNothing()
+        public void NoPasswordGivesAnOpenZipOfEveryAttachmentAndStoresNothing()
         {
             var mailbox = new Mailbox(fixture, Contact("C1", "bernd@example.com"), Recipient("bernd@example.com"), "one.txt");
+            var sameName = Path.Combine(Directory.CreateDirectory(Path.Combine(mailbox.Folder, "other")).FullName, "one.txt");
+            File.WriteAllText(sameName, "other content");
+            mailbox.Draft.Attachments.Add(sameName);
             Dialogs.Answer<CreateZipAttachmentDialog>(dlg =>
             {
                 dlg.UseNoPassword = true;
@@ -67,7 +70,7 @@ namespace zalvevio.OutlookZipper.Tests
 
             var zipPath = Path.Combine(mailbox.Folder, "sent.zip");
             mailbox.Draft.Attachments[1].SaveAsFile(zipPath);
-            Assert.Equal(new[] { "one.txt: content of one.txt" }, ReadZip(zipPath, null));
+            Assert.Equal(new[] { "one.txt: content of one.txt", "one (2).txt: other content" }, ReadZip(zipPath, null));
             Thread.Sleep(500);
             Assert.Null(mailbox.StoredProperty("bernd@example.com"));
         }
@@ -101,7 +104,7 @@ namespace zalvevio.OutlookZipper.Tests
                 .Cast<Microsoft.Office.Interop.Outlook.ContactItem>().Select(c => c.UserProperties.FindForUser("anna.berger@example.org", "ZipperPassword") != null);
             Assert.Equal(new[] { true, true, false }, stored);
 
-            var mailbox = new Mailbox(fixture, Contact("C1", "bernd@example.com") + "," + Contact("C2", "twice@example.com") + "," + Contact("C3", "twice@example.com"),
+            var mailbox = new Mailbox(fixture, ContactGroup + "," + Contact("C1", "bernd@example.com") + "," + Contact("C2", "twice@example.com") + "," + Contact("C3", "twice@example.com"),
                 Recipient("stranger@example.com") + "," + Recipient("twice@example.com"));
             OutlookContact.SetRecipientsZipPasswords(mailbox.Draft, "pw");
             Assert.DoesNotContain("ZipperPassword", File.ReadAllText(mailbox.Path));

@@ -26,6 +26,7 @@ namespace zalvevio.OutlookZipper.Tests
             OutlookContact.SetContactZipPassword(mailbox.ContactOf("bernd@example.com"), "alpha");
             OutlookContact.SetContactZipPassword(mailbox.ContactOf("carl@example.com"), "beta");
             string[] listed = null, left = null;
+            var changeEnabledAfterDelete = true;
             Dialogs.Answer<ManagePasswordsDialog>(dlg =>
             {
                 var list = dlg.Find<ListView>("listPasswords");
@@ -41,6 +42,7 @@ namespace zalvevio.OutlookZipper.Tests
                 list.Items[1].Selected = true;
                 dlg.Press("buttonDeleteRecords");
                 left = Rows(list);
+                changeEnabledAfterDelete = dlg.Find<Button>("buttonChangePassword").Enabled;
                 dlg.Press("btnOk");
             }, dlg => dlg.Find<ListView>("listPasswords").Items.Count > 0);
 
@@ -48,6 +50,7 @@ namespace zalvevio.OutlookZipper.Tests
 
             Assert.Equal(new[] { CurrentUser + "|bernd@example.com|alpha", CurrentUser + "|carl@example.com|beta" }, listed);
             Assert.Equal(new[] { CurrentUser + "|bernd@example.com|gamma" }, left);
+            Assert.False(changeEnabledAfterDelete);
             Assert.Equal("gamma", OutlookContact.AddressbookPassword.DecryptPasswordFromJson(mailbox.StoredProperty("bernd@example.com")));
             Assert.Null(mailbox.StoredProperty("carl@example.com"));
         }
@@ -60,8 +63,9 @@ namespace zalvevio.OutlookZipper.Tests
             var foreign = OutlookContact.AddressbookPassword.EncryptToJson("hidden");
             Settings.Instance.Crypto = current;
             var mine = OutlookContact.AddressbookPassword.EncryptToJson("mine");
-            var mailbox = new Mailbox(fixture, Contact("C1", "foreign@example.com", foreign) + "," + Contact("C2", "none@example.com") + "," +
-                "{\"EntryID\":\"C3\",\"UserProperties\":{\"ZipperPassword:" + CurrentUser + "\":" + System.Text.Json.JsonSerializer.Serialize(mine) + "}}", "");
+            var mailbox = new Mailbox(fixture, Contact("C1", "foreign@example.com", foreign) + "," + Contact("C2", "none@example.com") + "," + ContactGroup + "," +
+                "{\"EntryID\":\"C3\",\"UserProperties\":{\"ZipperPassword:" + CurrentUser + "\":" + System.Text.Json.JsonSerializer.Serialize(mine) + "}}," +
+                "{\"EntryID\":\"C4\",\"Email2AddressType\":\"SMTP\",\"Email2Address\":\"foreign@example.com\",\"UserProperties\":{\"ZipperPassword:" + CurrentUser + "\":" + System.Text.Json.JsonSerializer.Serialize(mine) + "}}", "");
             string[] listed = null;
             bool changeEnabled = true, editorOpened = false;
             Dialogs.Answer<ManagePasswordsDialog>(dlg =>
@@ -79,11 +83,11 @@ namespace zalvevio.OutlookZipper.Tests
                     typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
                 }
                 dlg.Press("btnOk");
-            }, dlg => dlg.Find<ListView>("listPasswords").Items.Count > 0);
+            });
 
             mailbox.Ribbon.buttonManagePasswords.PerformClick();
 
-            Assert.Equal(new[] { CurrentUser + "|foreign@example.com|****" }, listed);
+            Assert.Equal(new[] { CurrentUser + "|foreign@example.com|****", CurrentUser + "|foreign@example.com|mine" }, listed);
             Assert.False(changeEnabled);
             Assert.False(editorOpened);
             Assert.Equal(foreign, mailbox.StoredProperty("foreign@example.com"));

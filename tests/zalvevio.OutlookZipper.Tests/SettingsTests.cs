@@ -25,7 +25,8 @@ namespace zalvevio.OutlookZipper.Tests
         [Fact]
         public void SettingsAreWrittenAndAChangedUserPasswordReEncryptsStoredPasswords()
         {
-            var mailbox = new Mailbox(fixture, Contact("C1", "bernd@example.com"), "");
+            var mailbox = new Mailbox(fixture, "{\"EntryID\":\"C1\",\"Email1AddressType\":\"SMTP\",\"Email1Address\":\"bernd@example.com\"," +
+                "\"UserProperties\":{\"ZipperPassword:bob@example.org\":\"another user's\"}}", "");
             OutlookContact.SetContactZipPassword(mailbox.ContactOf("bernd@example.com"), "alpha");
             var oldCrypto = Settings.Instance.Crypto;
             Dialogs.Answer<SettingsDialog>(dlg =>

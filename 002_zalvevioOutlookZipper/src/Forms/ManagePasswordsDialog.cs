@@ -110,6 +110,9 @@ namespace zalvevio.OutlookZipper.Forms
                 OutlookContact.SetContactZipPassword((Outlook.ContactItem)item.Tag, zipPassword:  null);
                 listPasswords.Items.Remove(item);
             }
+
+            // Removing a row need not raise a selection change, so the buttons follow the rows left.
+            listPasswords_ItemSelectionChanged(sender, null);
         }
         private void buttonChangePassword_Click(object sender, EventArgs e)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -18,16 +19,21 @@ namespace zalvevio.OutlookZipper.Zipper
             var tempFolder = Path.Combine(Path.GetTempPath(), "zipper." + Guid.NewGuid().ToString());
             Directory.CreateDirectory(tempFolder);
 
-            var zipPath = ZipAttachments(mailItem, tempFolder, zipFilename, password);
-
-            while(mailItem.Attachments.Count > 0)
+            try
             {
-                mailItem.Attachments.Remove(1);
+                var zipPath = ZipAttachments(mailItem, tempFolder, zipFilename, password);
+
+                while(mailItem.Attachments.Count > 0)
+                {
+                    mailItem.Attachments.Remove(1);
+                }
+
+                mailItem.Attachments.Add(zipPath, Type: Outlook.OlAttachmentType.olByValue, Position: 1, DisplayName: zipFilename);
             }
-
-            mailItem.Attachments.Add(zipPath, Type: Outlook.OlAttachmentType.olByValue, Position: 1, DisplayName: zipFilename);
-
-            Directory.Delete(tempFolder, true);
+            finally
+            {
+                Directory.Delete(tempFolder, true);
+            }
         }
 
         private static string ZipAttachments(Outlook.MailItem mailItem, string tempFolder, string zipFilename, string password)
@@ -43,10 +49,16 @@ namespace zalvevio.OutlookZipper.Zipper
                     }
 
                     zip.BeginUpdate();
+                    // a name taken by an earlier attachment gets a number, as "scan (2).pdf"
+                    var names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                     for (var i = 1; i <= mailItem.Attachments.Count; i++)
                     {
                         var attachment = mailItem.Attachments[i];
                         var name = Path.GetFileName(attachment.FileName);
+                        for (var n = 2; !names.Add(name); n++)
+                        {
+                            name = Path.GetFileNameWithoutExtension(attachment.FileName) + " (" + n + ")" + Path.GetExtension(attachment.FileName);
+                        }
                         var path = Path.Combine(tempFolder, "attachment" + i);
                         attachment.SaveAsFile(path);
                         zip.Add(path, name);

@@ -86,7 +86,7 @@ namespace zalvevio.OutlookZipper.Zipper
             contact.Save();
         }
 
-        public static Dictionary<string, Tuple<string, string, Outlook.ContactItem>> LoadAllPasswords(Outlook.Application application, bool allUsers, Action<ProgressEventArgs> progressHandler)
+        public static List<KeyValuePair<string, Tuple<string, string, Outlook.ContactItem>>> LoadAllPasswords(Outlook.Application application, bool allUsers, Action<ProgressEventArgs> progressHandler)
         {
             var currentUserEmail = GetCurrentUserEmail(application);
 
@@ -104,10 +104,10 @@ namespace zalvevio.OutlookZipper.Zipper
                 return null;
             }
 
-            // process all contacts
-            var result = new Dictionary<string, Tuple<string, string, Outlook.ContactItem>>();
+            // process all contacts; several may share an address, and contact groups are skipped
+            var result = new List<KeyValuePair<string, Tuple<string, string, Outlook.ContactItem>>>();
             var j = 0;
-            foreach (Outlook.ContactItem contact in contacts)
+            foreach (Outlook.ContactItem contact in contacts.OfType<Outlook.ContactItem>())
             {
                 if (progressHandler != null)
                 {
@@ -166,8 +166,10 @@ namespace zalvevio.OutlookZipper.Zipper
                     continue;
                 }
 
-                // find ZipPassword
-                var (owner, zipPasswordProperty) = contact.UserProperties.FindForAllUser(ZipPasswordPropertyName);
+                // find ZipPassword: with all users the first one, else the current user's
+                var (owner, zipPasswordProperty) = allUsers
+                    ? contact.UserProperties.FindForAllUser(ZipPasswordPropertyName)
+                    : (currentUserEmail, contact.UserProperties.FindForUser(currentUserEmail, ZipPasswordPropertyName));
 
                 // only select contacts with a zip password set and owner
                 if (!allUsers && !owner.EqualIgnoreCase(currentUserEmail))
@@ -182,7 +184,7 @@ namespace zalvevio.OutlookZipper.Zipper
 
                 // store entry
                 string zipPassword = AddressbookPassword.DecryptPasswordFromJson(zipPasswordProperty.Value);
-                result.Add(email2, new Tuple<string, string, Outlook.ContactItem>(owner, zipPassword, contact));
+                result.Add(new KeyValuePair<string, Tuple<string, string, Outlook.ContactItem>>(email2, new Tuple<string, string, Outlook.ContactItem>(owner, zipPassword, contact)));
             }
 
             if (progressHandler != null)
@@ -286,7 +288,7 @@ namespace zalvevio.OutlookZipper.Zipper
             var matchingContacts = new List<Outlook.ContactItem>();
 
             var j = 0;
-            foreach (Outlook.ContactItem c in contacts)
+            foreach (Outlook.ContactItem c in contacts.OfType<Outlook.ContactItem>())
             {
                 if (progressHandler != null)
                 {

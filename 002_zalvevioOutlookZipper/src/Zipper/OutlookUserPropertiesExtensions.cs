@@ -16,9 +16,9 @@ namespace zalvevio.OutlookZipper.Zipper
 
             foreach (Outlook.UserProperty prop in userProperties)
             {
-                // StartsWith is case-sensitive and only checks the prefix, so "Pass" also matches
-                // "Password:alice"; the user part is compared ignoring case.
-                if (prop.Name.StartsWith(name))
+                // The name before the first colon must match exactly, case-sensitive; the user part
+                // is compared ignoring case.
+                if (prop.Name.StartsWith(name + ":"))
                 {
                     string[] parts = prop.Name.Split(new char[] { ':' }, 2);
                     if (parts.Length == 2 && parts[1].EqualIgnoreCase(user))
@@ -30,7 +30,7 @@ namespace zalvevio.OutlookZipper.Zipper
         }
 
         /// <summary>
-        /// Returns the first property with the prefix and a colon, or (null, null) when there is
+        /// Returns the first property with the name and a colon, or (null, null) when there is
         /// none.
         /// </summary>
         public static (string user, Outlook.UserProperty prop) FindForAllUser(this Outlook.UserProperties userProperties, string name)
@@ -40,7 +40,7 @@ namespace zalvevio.OutlookZipper.Zipper
 
             foreach (Outlook.UserProperty prop in userProperties)
             {
-                if (prop.Name.StartsWith(name))
+                if (prop.Name.StartsWith(name + ":"))
                 {
                     string[] parts = prop.Name.Split(new char[] { ':' }, 2);
                     if (parts.Length == 2)
@@ -66,7 +66,7 @@ namespace zalvevio.OutlookZipper.Zipper
             int i = 1;
             foreach (Outlook.UserProperty prop in userProperties)
             {
-                if (prop.Name.StartsWith(name))
+                if (prop.Name.StartsWith(name + ":"))
                 {
                     string[] parts = prop.Name.Split(new char[] { ':' }, 2);
                     if (parts.Length == 2 && parts[1].EqualIgnoreCase(user))
