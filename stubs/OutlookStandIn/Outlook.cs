@@ -38,7 +38,7 @@ namespace Microsoft.Office.Interop.Outlook
             this.mailboxPath = mailboxPath;
             mailbox = JsonNode.Parse(File.ReadAllText(mailboxPath));
             Session = new NameSpace(this, mailbox);
-            explorer = new Explorer(Session);
+            explorer = (bool?)mailbox["Explorer"] == false ? null : new Explorer(Session);
             Draft = new MailItem(this);
             foreach (var recipient in mailbox["Draft"]["Recipients"].AsArray())
             {
@@ -50,6 +50,10 @@ namespace Microsoft.Office.Interop.Outlook
 
         public MailItem Draft { get; }
 
+        /// <summary>
+        /// Null for a mailbox with "Explorer": false, as when Outlook was started for a compose
+        /// window alone.
+        /// </summary>
         public Explorer ActiveExplorer() => explorer;
 
         internal void SaveMailbox()

@@ -25,8 +25,10 @@ namespace zalvevio.OutlookZipper.Tests
         [Fact]
         public void SettingsAreWrittenAndAChangedUserPasswordReEncryptsStoredPasswords()
         {
-            var mailbox = new Mailbox(fixture, "{\"EntryID\":\"C1\",\"Email1AddressType\":\"SMTP\",\"Email1Address\":\"bernd@example.com\"," +
-                "\"UserProperties\":{\"ZipperPassword:bob@example.org\":\"another user's\"}}", "");
+            // Outlook started for the compose window alone, with no explorer window
+            var mailbox = new Mailbox(fixture, "{\"CurrentUser\":{\"Type\":\"SMTP\",\"Address\":\"" + CurrentUser + "\"},\"Explorer\":false,\"Draft\":{\"Recipients\":[]}," +
+                "\"Contacts\":[{\"EntryID\":\"C1\",\"Email1AddressType\":\"SMTP\",\"Email1Address\":\"bernd@example.com\"," +
+                "\"UserProperties\":{\"ZipperPassword:bob@example.org\":\"another user's\"}}]}", new string[0]);
             OutlookContact.SetContactZipPassword(mailbox.ContactOf("bernd@example.com"), "alpha");
             var oldCrypto = Settings.Instance.Crypto;
             Dialogs.Answer<SettingsDialog>(dlg =>

@@ -92,7 +92,7 @@ namespace zalvevio.OutlookZipper.Zipper
 
             // prepare contacts list
             var explorer = application.ActiveExplorer();
-            var contactsFolder = explorer?.Session?.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
+            var contactsFolder = (explorer?.Session ?? application.Session)?.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
             var contacts = contactsFolder?.Items;
             if (contacts == null)
             {
@@ -269,7 +269,7 @@ namespace zalvevio.OutlookZipper.Zipper
 
             // hard way - check all known contacts
             var explorer = application.ActiveExplorer();
-            var contactsFolder = explorer?.Session?.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
+            var contactsFolder = (explorer?.Session ?? application.Session)?.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
             var contacts = contactsFolder?.Items;
             if (contacts == null)
             {
