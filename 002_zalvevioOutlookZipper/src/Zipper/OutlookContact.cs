@@ -171,12 +171,7 @@ namespace zalvevio.OutlookZipper.Zipper
                     ? contact.UserProperties.FindForAllUser(ZipPasswordPropertyName)
                     : (currentUserEmail, contact.UserProperties.FindForUser(currentUserEmail, ZipPasswordPropertyName));
 
-                // only select contacts with a zip password set and owner
-                if (!allUsers && !owner.EqualIgnoreCase(currentUserEmail))
-                {
-                    continue;    // password rights belonging to another user
-                }
-
+                // only select contacts with a zip password set
                 if (zipPasswordProperty == null)
                 {
                     continue;
