@@ -68,8 +68,8 @@ namespace zalvevio.OutlookZipper.Zipper
             try
             {
                 value = value.Substring(2);
-                var salt = value.Substring(0, 4);
-                value = value.Substring(4);
+                var salt = value.Substring(0, SaltLength);
+                value = value.Substring(SaltLength);
 
                 var data = Convert.FromBase64String(value);
                 var plainBytes = XorBytes(salt, data);
