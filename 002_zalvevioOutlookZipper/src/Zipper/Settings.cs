@@ -97,8 +97,7 @@ namespace zalvevio.OutlookZipper.Zipper
         private static string GetSettingsFilePath()
         {
             string basePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            string settingsFilePath = Path.Combine(basePath, "zalvevio", nameof(OutlookZipper), "settings.json");
-            return settingsFilePath;
+            return Path.Combine(basePath, "zalvevio", nameof(OutlookZipper), "settings.json");
         }
     }
 }
