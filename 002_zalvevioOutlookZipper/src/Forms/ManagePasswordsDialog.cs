@@ -60,13 +60,13 @@ namespace zalvevio.OutlookZipper.Forms
                 foreach (var passwordPair in passwords )
                 {
                     string email = passwordPair.Key;
-                    string name = passwordPair.Value.Item1;
+                    string owner = passwordPair.Value.Item1;
                     string password = passwordPair.Value.Item2;
                     Outlook.ContactItem contact = passwordPair.Value.Item3;
 
                     // A row without a password shows "****" unchecked, and only checked rows can
                     // be changed. Tag keeps the contact for later writes.
-                    var lvItem = new ListViewItem(new string[] { name, email, password ?? "****" })
+                    var lvItem = new ListViewItem(new string[] { owner, email, password ?? "****" })
                     {
                         Tag = contact,
                         Checked = password != null,
