@@ -160,8 +160,8 @@ namespace zalvevio.OutlookZipper.Zipper
                 }
 
                 // only select contacts with valid email address
-                var email2 = emailList.FirstOrDefault();
-                if (string.IsNullOrWhiteSpace(email2))
+                var contactEmail = emailList.FirstOrDefault();
+                if (string.IsNullOrWhiteSpace(contactEmail))
                 {
                     continue;
                 }
@@ -179,7 +179,7 @@ namespace zalvevio.OutlookZipper.Zipper
 
                 // store entry
                 string zipPassword = AddressbookPassword.DecryptPasswordFromJson(zipPasswordProperty.Value);
-                result.Add(new KeyValuePair<string, Tuple<string, string, Outlook.ContactItem>>(email2, new Tuple<string, string, Outlook.ContactItem>(owner, zipPassword, contact)));
+                result.Add(new KeyValuePair<string, Tuple<string, string, Outlook.ContactItem>>(contactEmail, new Tuple<string, string, Outlook.ContactItem>(owner, zipPassword, contact)));
             }
 
             if (progressHandler != null)
@@ -330,12 +330,12 @@ namespace zalvevio.OutlookZipper.Zipper
             return matchingContacts[0];
         }
 
-        private static string GetExchangeEmailEntryProperty(Outlook.ContactItem contactItem, string entryId)
+        private static string GetExchangeEmailEntryProperty(Outlook.ContactItem contactItem, string schemaName)
         {
             try
             {
                 var pa = contactItem.PropertyAccessor;
-                var dynamicProperty = pa.GetProperty(entryId);
+                var dynamicProperty = pa.GetProperty(schemaName);
                 var entryIdString = pa.BinaryToString(dynamicProperty);
                 var recipient = contactItem.Application.Session.GetRecipientFromID(entryIdString);
                 if (recipient == null)
