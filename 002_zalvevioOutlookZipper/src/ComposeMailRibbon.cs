@@ -255,22 +255,22 @@ namespace zalvevio.OutlookZipper
       {
         // Stored passwords must be decrypted with the old crypto before it is replaced on the next
         // line. Reversing the order would leave them unreadable.
-        var dicZipPasswords = Zipper.OutlookContact.LoadAllPasswords(app, false, updateProgress);
+        var zipPasswords = Zipper.OutlookContact.LoadAllPasswords(app, false, updateProgress);
         Zipper.Settings.Instance.Crypto = Zipper.Crypto.InitializeFromPassword(newUserPassword);
         Zipper.Settings.Instance.Persist();
 
         // In the update phase the value equals Current. With 20 contacts, Total is 120 and the bar
         // runs from 100 to 119.
         processFactor = 100.0;
-        var progress = new Zipper.OutlookContact.ProgressEventArgs { Total = 100 + dicZipPasswords.Count, Current = 100 };
-        foreach (var pair in dicZipPasswords)
+        var progress = new Zipper.OutlookContact.ProgressEventArgs { Total = 100 + zipPasswords.Count, Current = 100 };
+        foreach (var pair in zipPasswords)
         {
-          var email = pair.Value.Item1;
+          var owner = pair.Value.Item1;
           var decryptedZipPassword = pair.Value.Item2;
           var contact = pair.Value.Item3;
           // Only contacts that already hold a password for this address are rewritten. Others are
           // skipped but still counted.
-          var prop = contact.UserProperties.FindForUser(email, "ZipperPassword");
+          var prop = contact.UserProperties.FindForUser(owner, Zipper.OutlookContact.ZipPasswordPropertyName);
           if (prop != null)
           {
             prop.Value = Zipper.OutlookContact.AddressbookPassword.EncryptToJson(decryptedZipPassword);
@@ -303,7 +303,7 @@ namespace zalvevio.OutlookZipper
       var invalidFilenameChars = System.IO.Path.GetInvalidFileNameChars();
 
       // A null configured name falls back to "Archive".
-      var sb = new StringBuilder(zipFilename ?? "Archive");
+      var sb = new StringBuilder(zipFilename ?? Zipper.Settings.DefaultZipFilename);
       if (sb.Length >= 4)
       {
         // Only a trailing lower-case ".zip" is removed, so "Mail.zip" becomes "Mail". Names
@@ -320,7 +320,7 @@ namespace zalvevio.OutlookZipper
       }
 
       // An empty or whitespace-only result, such as from the name ".zip", falls back to "Archive".
-      return string.IsNullOrWhiteSpace(sb.ToString()) ? "Archive" : sb.ToString();
+      return string.IsNullOrWhiteSpace(sb.ToString()) ? Zipper.Settings.DefaultZipFilename : sb.ToString();
     }
   }
 }
